@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives every message that MessageReader reads.
+/// </summary>
+public interface IMessageParser
+{
+    void Parse(string fullMessage);
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.AnimationState (Unity engine): a blank clip has no length.
+namespace UnityEngine
+{
+    public class AnimationState
+    {
+        public float length;
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.Behaviour (Unity engine): a component that can be enabled and disabled;
+// for a MonoBehaviour the engine sends OnEnable and OnDisable.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        [SerializeField]
+        private bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value)
+                {
+                    return;
+                }
+                m_Enabled = value;
+                Engine.EnabledChanged(this);
+            }
+        }
+    }
+}
