@@ -118,6 +118,11 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        }
+
         public T GetComponentInChildren<T>()
         {
             if (!activeInHierarchy)
