@@ -48,12 +48,16 @@ public class Character : MonoBehaviour
     };
 
     /// <summary>
-    /// Resets both max and current hp to the new value, so calling this mid-fight fully heals.
+    /// Resets both max and current hp to the new value, so calling this mid-fight fully heals, and
+    /// hands the cooldowns and the speed on to the shooter, the flash and the move.
     /// </summary>
     public void SetParams(CharacterParams fParams)
     {
         FinalParams = fParams;
         UpdateHp();
+        GetComponent<CharacterShooter>().cooldownPercent = FinalParams.cooldown;
+        GetComponent<FlashSkill>().cooldownPercent = FinalParams.commonSpeelCooldown;
+        GetComponent<CharacterMove>().AddMoveSpeedPoint.Value = FinalParams.speed - CharacterMove.baseSpeed;
         // Opponent effects are applied only when params are set, so characters spawned later do
         // not receive them.
         SetEffectOnOthers();

@@ -74,9 +74,12 @@ public class CharacterAnimations : MonoBehaviour
         // Waits one frame before subscribing to the health stream.
         yield return null;
 
-        // Plays the death clip on every value the stream emits, not only when it turns true.
+        // Plays the death clip only when the character dies, as Character does.
         health.IsDie.Subscribe(x => {
-            Die();
+            if (x)
+            {
+                Die();
+            }
         });
     }
 

@@ -49,9 +49,9 @@ public class DamageExecuter : MonoBehaviour
                     var critBonus = crit ? 2f + myState.critDamageBonus : 1f;
                     // Armour factor is 100 / (100 + armour*(1-penPercent) - pen), kept between 0.1
                     // and 1000. For example ad 50, armour 50, no pen and no crit gives 50*100/150
-                    // = 33.3; a crit doubles that plus critDamageBonus, and critDamageBonus also
+                    // = 33.3; a crit doubles that plus critDamageBonus, and damageIncreasePercent
                     // multiplies every hit.
-                    var damage = myState.ad * (100 / Mathf.Clamp(100 + enemyState.adArmor * (1 - myState.adPenPercent) - myState.adPen, 0.1f, 1000f)) * critBonus * (1 - enemyState.damageReducePercent) * (1 + myState.critDamageBonus);
+                    var damage = myState.ad * (100 / Mathf.Clamp(100 + enemyState.adArmor * (1 - myState.adPenPercent) - myState.adPen, 0.1f, 1000f)) * critBonus * (1 - enemyState.damageReducePercent) * (1 + myState.damageIncreasePercent);
                     if (crit)
                     {
                         // The target's crit reduction applies only to crits.

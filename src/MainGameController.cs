@@ -68,10 +68,9 @@ public class MainGameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity does not call a method named Destroy on its own, so this unsubscribe only runs if
-    /// something calls it.
+    /// The event hub is shared by every match, so the controller unsubscribes when it is destroyed.
     /// </summary>
-    void Destroy()
+    void OnDestroy()
     {
         gameplayEventHub.onCharacterDeath -= OnPlayerDeath;
     }

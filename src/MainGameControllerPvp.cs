@@ -39,10 +39,9 @@ public class MainGameControllerPvp : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity never calls a method named Destroy by itself, so this unsubscribe runs only when
-    /// called directly.
+    /// The event hub is shared by every match, so the controller unsubscribes when it is destroyed.
     /// </summary>
-    void Destroy()
+    void OnDestroy()
     {
         gameplayEventHub.onCharacterDeath -= OnPlayerDeath;
     }

@@ -33,6 +33,9 @@ public class SkinSelector : MonoBehaviour {
 
     void InitSkinList() {
         skinItemMap.Clear();
+        foreach (Transform oldSlot in container) {
+            Destroy(oldSlot.gameObject);
+        }
         var list = skinsConfig.skinList;
 
         int index = 0;
@@ -98,8 +101,8 @@ public class SkinSelector : MonoBehaviour {
     }
 
     /// <summary>
-    /// Slots are rebuilt each time the panel opens, and the model is created first since
-    /// SkinUnlocked reads it.
+    /// Slots are rebuilt, the old ones removed, each time the panel opens, and the model is created
+    /// first since SkinUnlocked reads it.
     /// </summary>
     void OnEnable() {
         PlayerModel.Create();
