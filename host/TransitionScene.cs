@@ -11,7 +11,7 @@ public static class TransitionScene
         Add<Camera>(Child(null, "Main Camera")).gameObject.tag = "MainCamera";
         var loader = Child(null, "Loader");
         var sceneLoader = Add<SceneLoader>(loader,
-            "progressbarImage", Image(loader, "Progress", Sprite("progress bar")),
+            "progressbarImage", Add<UnityEngine.UI.Image>(Child(loader, "Progress"), "sprite", Sprite("progress bar"), "m_FillAmount", 0f),
             "mainImage", Image(loader, "Splash", Sprite("splash")));
         Add<SceneTransition>(loader, "sceneLoader", sceneLoader);
     }

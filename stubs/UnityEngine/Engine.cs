@@ -56,8 +56,18 @@ namespace UnityEngine
             return prefab;
         }
 
+        /// <summary>
+        /// Destroys every object, with its messages, and clears all engine state.
+        /// </summary>
         public static void Reset()
         {
+            foreach (var go in objects.ToArray())
+            {
+                if (go.transform.parent == null)
+                {
+                    DestroyNow(go);
+                }
+            }
             objects = new List<GameObject>();
             behaviours = new List<MonoBehaviour>();
             coroutines = new List<Coroutine>();
