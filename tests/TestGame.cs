@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class TestGame : PlayerModel
 {
-    public static PlayerData Data
+    public static new PlayerData Data
     {
         get { return instance.Data; }
     }

@@ -30,11 +30,6 @@ namespace UnityEngine
             return current + Math.Sign(target - current) * maxDelta;
         }
 
-        public static float Abs(float f)
-        {
-            return Math.Abs(f);
-        }
-
         public static int Abs(int value)
         {
             return Math.Abs(value);

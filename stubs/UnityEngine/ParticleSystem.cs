@@ -1,13 +1,11 @@
-// Stand-in for UnityEngine.ParticleSystem (Unity engine): no renderer, so Play only marks it playing.
+// Stand-in for UnityEngine.ParticleSystem (Unity engine): there is no renderer, so playing the
+// particles shows nothing.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
     }
 }
