@@ -27,7 +27,7 @@ namespace UnityEngine
         private static List<Coroutine> coroutines = new List<Coroutine>();
         private static List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         private static List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
-        private static HashSet<string> contacts = new HashSet<string>();
+        private static HashSet<(SphereCollider, SphereCollider)> contacts = new HashSet<(SphereCollider, SphereCollider)>();
         private static string pendingScene;
         private static AsyncOperation pendingAsync;
         private static int hold;
@@ -73,7 +73,7 @@ namespace UnityEngine
             coroutines = new List<Coroutine>();
             startQueue = new List<MonoBehaviour>();
             pendingDestroys = new List<KeyValuePair<Object, float>>();
-            contacts = new HashSet<string>();
+            contacts = new HashSet<(SphereCollider, SphereCollider)>();
             heldKeys = new Dictionary<KeyCode, int>();
             builders.Clear();
             pendingScene = null;
@@ -765,8 +765,8 @@ namespace UnityEngine
                     colliders.AddRange(go.components.OfType<SphereCollider>().Where(c => !c.destroyed));
                 }
             }
-            var touching = new HashSet<string>();
-            var entered = new List<KeyValuePair<SphereCollider, SphereCollider>>();
+            var touching = new HashSet<(SphereCollider, SphereCollider)>();
+            var entered = new List<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -781,19 +781,18 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    string key = a.GetHashCode() + ":" + b.GetHashCode();
-                    touching.Add(key);
-                    if (!contacts.Contains(key))
+                    touching.Add((a, b));
+                    if (!contacts.Contains((a, b)))
                     {
-                        entered.Add(new KeyValuePair<SphereCollider, SphereCollider>(a, b));
+                        entered.Add((a, b));
                     }
                 }
             }
             contacts = touching;
-            foreach (var pair in entered)
+            foreach (var (a, b) in entered)
             {
-                SendTrigger(pair.Key.gameObject, pair.Value);
-                SendTrigger(pair.Value.gameObject, pair.Key);
+                SendTrigger(a.gameObject, b);
+                SendTrigger(b.gameObject, a);
             }
         }
 
