@@ -23,7 +23,7 @@ namespace UnityEngine
         internal static Dictionary<KeyCode, int> heldKeys = new Dictionary<KeyCode, int>();
 
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        private static readonly Dictionary<string, MethodInfo> messageCache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
         private static List<Coroutine> coroutines = new List<Coroutine>();
         private static List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         private static List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
@@ -160,9 +160,8 @@ namespace UnityEngine
 
         private static MethodInfo FindMessage(Type type, string message, int arguments)
         {
-            string key = type.FullName + "." + message;
             MethodInfo found;
-            if (messageCache.TryGetValue(key, out found))
+            if (messageCache.TryGetValue((type, message), out found))
             {
                 return found;
             }
@@ -171,7 +170,7 @@ namespace UnityEngine
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(m => m.Name == message && m.GetParameters().Length == arguments);
             }
-            messageCache[key] = found;
+            messageCache[(type, message)] = found;
             return found;
         }
 
@@ -236,14 +235,25 @@ namespace UnityEngine
             }
         }
 
-        private static void Sleep(MonoBehaviour behaviour)
+        /// <summary>
+        /// OnDisable once after OnEnable; a disabled behaviour's coroutines go on.
+        /// </summary>
+        private static void Disable(MonoBehaviour behaviour)
         {
-            StopCoroutines(behaviour);
             if (behaviour.onEnabled)
             {
                 behaviour.onEnabled = false;
                 Send(behaviour, "OnDisable");
             }
+        }
+
+        /// <summary>
+        /// A deactivated or destroyed behaviour is disabled and its coroutines stop.
+        /// </summary>
+        private static void Sleep(MonoBehaviour behaviour)
+        {
+            StopCoroutines(behaviour);
+            Disable(behaviour);
         }
 
         internal static void EnabledChanged(Behaviour changed)
@@ -257,10 +267,9 @@ namespace UnityEngine
             {
                 Wake(behaviour);
             }
-            else if (behaviour.onEnabled)
+            else
             {
-                behaviour.onEnabled = false;
-                Send(behaviour, "OnDisable");
+                Disable(behaviour);
             }
         }
 
