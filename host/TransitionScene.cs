@@ -10,8 +10,10 @@ public static class TransitionScene
     {
         Add<Camera>(Child(null, "Main Camera")).gameObject.tag = "MainCamera";
         var loader = Child(null, "Loader");
+        var progress = Image(loader, "Progress", Sprite("progress bar"));
+        progress.fillAmount = 0f;
         var sceneLoader = Add<SceneLoader>(loader,
-            "progressbarImage", Add<UnityEngine.UI.Image>(Child(loader, "Progress"), "sprite", Sprite("progress bar"), "m_FillAmount", 0f),
+            "progressbarImage", progress,
             "mainImage", Image(loader, "Splash", Sprite("splash")));
         Add<SceneTransition>(loader, "sceneLoader", sceneLoader);
     }
