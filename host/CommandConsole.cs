@@ -122,11 +122,19 @@ public static class CommandConsole
     }
 
     /// <summary>
-    /// The n-th active object whose name, or path ending, is the given one.
+    /// The active objects whose name, or path ending, is the given one.
+    /// </summary>
+    public static List<GameObject> Matches(string name)
+    {
+        return ActiveObjects().Where(go => PathOf(go) == name || PathOf(go).EndsWith("/" + name)).ToList();
+    }
+
+    /// <summary>
+    /// The n-th of the matches.
     /// </summary>
     public static GameObject Find(string name, int n = 1)
     {
-        var matches = ActiveObjects().Where(go => PathOf(go) == name || PathOf(go).EndsWith("/" + name)).ToList();
+        var matches = Matches(name);
         if (n < 1 || n > matches.Count)
         {
             throw new ArgumentException("no active object " + name + (n > 1 ? " #" + n : string.Empty));

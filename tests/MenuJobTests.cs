@@ -70,7 +70,7 @@ public class MenuJobTests
         Assert.Equal("<size=40>100</size>  Points", TextOf("RankPoints"));
         Assert.True(Shown("Series3") && !Shown("Series5"));
         Assert.True(Shown("Series3/Slot/Won") && Shown("Series3/Slot/Lost"));
-        Assert.Equal(2, CommandConsole.ActiveObjects().FindAll(go => CommandConsole.PathOf(go).Contains("Series3/Slot/")).Count);
+        Assert.Equal(2, CommandConsole.Matches("Series3/Slot/Won").Count + CommandConsole.Matches("Series3/Slot/Lost").Count);
     }
 
     [Theory]

@@ -94,6 +94,6 @@ public class ProgressJobTests
 
     static int Locks()
     {
-        return CommandConsole.ActiveObjects().Count(go => CommandConsole.PathOf(go).EndsWith("SkinSlot(Clone)/Locked"));
+        return CommandConsole.Matches("SkinSlot(Clone)/Locked").Count;
     }
 }

@@ -80,7 +80,7 @@ public class ShopJobTests
         Assert.Equal(6, enemy.HoldItems.Count);
         Assert.Equal(ItemLogicType.Def, enemy.HoldItems[0].logicType);
         Assert.Equal(4, enemy.HoldItems.Count(item => item.logicLevel == 2));
-        Assert.Equal(6, CommandConsole.ActiveObjects().Count(go => CommandConsole.PathOf(go).EndsWith("EnemyInventory/Slot") && go.GetComponent<Image>().sprite != null));
+        Assert.Equal(6, CommandConsole.Matches("EnemyInventory/Slot").Count(go => go.GetComponent<Image>().sprite != null));
         Assert.Equal("PASSIVE : Damage Reduce <size=12>+21%</size>", TextOf("DamageReduce"));
     }
 

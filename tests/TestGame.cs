@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,7 +72,7 @@ public class TestGame : PlayerModel
 
     public static bool Shown(string name)
     {
-        return CommandConsole.ActiveObjects().Any(go => CommandConsole.PathOf(go).EndsWith(name));
+        return CommandConsole.Matches(name).Count > 0;
     }
 
     /// <summary>
