@@ -607,8 +607,9 @@ namespace UnityEngine
 
         private static void RunDestroys()
         {
-            var due = pendingDestroys.Where(p => p.Value <= Time.time + 0.0001f).ToList();
-            pendingDestroys.RemoveAll(p => due.Contains(p));
+            Predicate<KeyValuePair<Object, float>> isDue = p => p.Value <= Time.time + 0.0001f;
+            var due = pendingDestroys.FindAll(isDue);
+            pendingDestroys.RemoveAll(isDue);
             foreach (var pair in due)
             {
                 DestroyNow(pair.Key);

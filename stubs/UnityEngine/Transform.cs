@@ -46,7 +46,6 @@ namespace UnityEngine
         {
             var go = gameObject;
             bool was = go.activeInHierarchy;
-            bool wasInScene = go.inScene;
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             if (parentTransform != null)
@@ -60,10 +59,7 @@ namespace UnityEngine
             }
             position = worldPosition;
             rotation = worldRotation;
-            if (wasInScene && go.inScene)
-            {
-                Engine.HierarchyChanged(go, was);
-            }
+            Engine.HierarchyChanged(go, was);
         }
 
         public Vector3 position
