@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
+using System.Text;
 
 public class MessageSender
 {
@@ -33,8 +34,11 @@ public class MessageSender
 
     public void SendMessage(SocketBasedCommand command)
     {
-        // The key is the current time text, so two sends with the same timestamp make
-        // Dictionary.Add throw ArgumentException.
-        commandMap.Add(DateTime.Now.ToString(), command);
+        // The key is the current time in ticks with the map's count, so sends within one second stay apart.
+        commandMap.Add($"{DateTime.Now.Ticks}_{commandMap.Count}", command);
+        if (socket != null)
+        {
+            socket.Send(Encoding.UTF8.GetBytes(command.GetMessage() + "\n"));
+        }
     }
 }
