@@ -77,38 +77,34 @@ public class CommandTests
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        using (var robot = new TcpClient())
+        using var robot = new TcpClient();
+        robot.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+        using var game = listener.AcceptTcpClient();
+        using var received = new StreamReader(game.GetStream());
+        game.ReceiveTimeout = 5000;
+        MessageSender.Instance.Bind(robot.Client);
+        try
         {
-            robot.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-            using (var game = listener.AcceptTcpClient())
-            using (var received = new StreamReader(game.GetStream()))
-            {
-                game.ReceiveTimeout = 5000;
-                MessageSender.Instance.Bind(robot.Client);
-                try
-                {
-                    var move = new MoveToPositionCommand(3, 4);
-                    var invoker = new SequenceCommandInvoker();
-                    invoker.Append(new DelayDebugCommand("Quick1", 0.2f));
-                    invoker.Append(new DelayDebugCommand("Quick2", 0.2f));
-                    invoker.Append(move);
-                    invoker.Start();
-                    Assert.Equal(new[] { "Quick1", "Quick2", "MOVECODE,3,4" }, new[] { received.ReadLine(), received.ReadLine(), received.ReadLine() });
-                    Assert.True(Eventually(() => move.GetExecuteState() == ExecuteState.running));
-                    Assert.Contains(MessageSender.Instance.commandMap.Values, command => command == move);
+            var move = new MoveToPositionCommand(3, 4);
+            var invoker = new SequenceCommandInvoker();
+            invoker.Append(new DelayDebugCommand("Quick1", 0.2f));
+            invoker.Append(new DelayDebugCommand("Quick2", 0.2f));
+            invoker.Append(move);
+            invoker.Start();
+            Assert.Equal(new[] { "Quick1", "Quick2", "MOVECODE,3,4" }, new[] { received.ReadLine(), received.ReadLine(), received.ReadLine() });
+            Assert.True(Eventually(() => move.GetExecuteState() == ExecuteState.running));
+            Assert.Contains(MessageSender.Instance.commandMap.Values, command => command == move);
 
-                    MessageReader.Instance.ReadMessage("STATUS,busy");
-                    Thread.Sleep(200);
-                    Assert.Equal(ExecuteState.running, move.GetExecuteState());
-                    MessageReader.Instance.ReadMessage("MOVE_CODE_COMPLETE");
-                    Assert.Equal(ExecuteState.completed, move.GetExecuteState());
-                }
-                finally
-                {
-                    MessageSender.Instance.Bind(null);
-                    listener.Stop();
-                }
-            }
+            MessageReader.Instance.ReadMessage("STATUS,busy");
+            Thread.Sleep(200);
+            Assert.Equal(ExecuteState.running, move.GetExecuteState());
+            MessageReader.Instance.ReadMessage("MOVE_CODE_COMPLETE");
+            Assert.Equal(ExecuteState.completed, move.GetExecuteState());
+        }
+        finally
+        {
+            MessageSender.Instance.Bind(null);
+            listener.Stop();
         }
     }
 }
