@@ -85,8 +85,8 @@ public class DamageExecuter : MonoBehaviour
 
                     if (enemyState.itemPassive != null && enemyState.itemPassive.Contains(ItemPassive.Reflect_Damage_10))
                     {
-                        // Reflects 15% of the dealt damage, rounded, back to the attacker.
-                        int reflectHp = Mathf.RoundToInt(ultimateDamage * 0.15f);
+                        // Reflects 10% of the dealt damage, rounded, back to the attacker.
+                        int reflectHp = Mathf.RoundToInt(ultimateDamage * 0.1f);
                         myDamage.owner.GetComponent<Health>().HpValue.Value -= reflectHp;
                         if (reflectHp > 0)
                         {
@@ -179,6 +179,7 @@ public class DamageExecuter : MonoBehaviour
                     myDamage.owner.GetComponent<Health>().HpValue.Value += life;
                     DamageTextDrawer.Instance.BonusHealth(myDamage.owner.transform, life);
                 }
+                hitCollider.DoDamage(ultimateDamage);
 
                 if (myState.itemPassive != null)
                 {

@@ -102,7 +102,7 @@ public class DamageTests
         Assert.Equal(501f, HealthOf(attacker).HpValue.Value, 3);
 
         Hit(Base(), Base(ItemPassive.Reflect_Damage_10));
-        Assert.Equal(500f - 9f, HealthOf(attacker).HpValue.Value, 3);
+        Assert.Equal(500f - 6f, HealthOf(attacker).HpValue.Value, 3);
     }
 
     [Fact]
@@ -144,7 +144,7 @@ public class DamageTests
         a.critRate = 1f;
         a.lifeSteal = 0.4f;
 
-        Hit(a, Base(), crate);
+        Assert.Equal(57.5f, Hit(a, Base(), crate), 3);
         Assert.Equal(500f + 57.5f * 0.4f / 4f, HealthOf(attacker).HpValue.Value, 3);
     }
 
