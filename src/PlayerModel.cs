@@ -98,7 +98,14 @@ public class PlayerModel
     {
         var fileBackup = Application.persistentDataPath + "/save_backup.bin";
         string json2 = JsonUtility.ToJson(Data);
-        File.WriteAllText(fileBackup, json2);
+        try
+        {
+            File.WriteAllText(fileBackup, json2);
+        }
+        catch (Exception e)
+        {
+            // A backup that cannot be written keeps the one before; the loaded data stays.
+        }
     }
 
     private void LoadFromBackup()

@@ -50,6 +50,17 @@ public class PlayerModelTests
     }
 
     [Fact]
+    public void ABackupThatCannotBeWrittenKeepsTheReadSaveAndItsUpgrade()
+    {
+        Write("save.bin", "{\"rp\":5,\"aiRankLevel\":3,\"aiGold\":100,\"logicVerion\":0}");
+        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "save_backup.bin"));
+        PlayerModel.Create();
+
+        Assert.Equal(5, Data.rp);
+        Assert.Equal(2300, Data.aiGold);
+    }
+
+    [Fact]
     public void WithNoUsableBackupABrokenSaveStartsANewOne()
     {
         Write("save.bin", "{broken");
