@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class MoveToPositionCommand : ObserverMessageSocketBasedCommand
@@ -20,8 +21,8 @@ public class MoveToPositionCommand : ObserverMessageSocketBasedCommand
     public override string GetMessage()
     {
         // Sends the text MOVECODE,x,y; completion is reported by a reply that contains
-        // MOVE_CODE_COMPLETE.
-        return $"MOVECODE,{targetX},{targetY}";
+        // MOVE_CODE_COMPLETE. The numbers use a point for decimals whatever the device's locale.
+        return FormattableString.Invariant($"MOVECODE,{targetX},{targetY}");
     }
 
     public override ExecuteState GetExecuteState()

@@ -32,15 +32,15 @@ public class SequenceCommandInvoker
             {
                 CurrentCommand.PreExecute();
                 CurrentCommand.Execute(); 
-            }
 
-            while(CurrentCommand.GetExecuteState() != ExecuteState.completed)
-            {
-                // The state is polled every 100 ms; a command that never reports completed blocks
-                // every later command.
-                Thread.Sleep(100); // << wait command completed
+                while(CurrentCommand.GetExecuteState() != ExecuteState.completed)
+                {
+                    // The state is polled every 100 ms; a command that never reports completed
+                    // blocks every later command.
+                    Thread.Sleep(100); // << wait command completed
+                }
+                CurrentCommand.AfterExecuted();
             }
-            CurrentCommand.AfterExecuted();
         }
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -70,6 +71,12 @@ public class CommandTests
         steps[1].done = true;
         Thread.Sleep(300);
         Assert.Equal(5, log.Count);
+
+        var afterNull = new SequenceCommandInvoker();
+        afterNull.Append(null);
+        afterNull.Append(new Step(log, "d") { done = true });
+        afterNull.Start();
+        Assert.True(Eventually(() => log.Contains("after d")));
     }
 
     [Fact]
@@ -85,13 +92,14 @@ public class CommandTests
         MessageSender.Instance.Bind(robot.Client);
         try
         {
-            var move = new MoveToPositionCommand(3, 4);
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            var move = new MoveToPositionCommand(3.5f, 4);
             var invoker = new SequenceCommandInvoker();
             invoker.Append(new DelayDebugCommand("Quick1", 0.2f));
             invoker.Append(new DelayDebugCommand("Quick2", 0.2f));
             invoker.Append(move);
             invoker.Start();
-            Assert.Equal(new[] { "Quick1", "Quick2", "MOVECODE,3,4" }, new[] { received.ReadLine(), received.ReadLine(), received.ReadLine() });
+            Assert.Equal(new[] { "Quick1", "Quick2", "MOVECODE,3.5,4" }, new[] { received.ReadLine(), received.ReadLine(), received.ReadLine() });
             Assert.True(Eventually(() => move.GetExecuteState() == ExecuteState.running));
             Assert.Contains(MessageSender.Instance.commandMap.Values, command => command == move);
 
@@ -103,6 +111,7 @@ public class CommandTests
         }
         finally
         {
+            CultureInfo.DefaultThreadCurrentCulture = null;
             MessageSender.Instance.Bind(null);
             listener.Stop();
         }
