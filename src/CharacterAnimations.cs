@@ -86,7 +86,8 @@ public class CharacterAnimations : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (health.IsDie.Value)
+        // Nothing plays until the skin model with the Animation is under this object.
+        if (health.IsDie.Value || animation == null)
         {
             return;
         }

@@ -243,6 +243,18 @@ public class MatchJobTests
     }
 
     [Fact]
+    public void AFighterRunsItsFramesBeforeItsModelIsThere()
+    {
+        Start();
+        StartAiMatch();
+        Object.Destroy(Find("Player/Model").transform.GetChild(0).gameObject);
+        string output = Capture(() => Do("key A 0.2", "wait 0.2"));
+
+        Assert.DoesNotContain("ERROR", output);
+        Assert.True(X("Player") < 0f);
+    }
+
+    [Fact]
     public void BootsMoveFasterAndCooldownItemsShootSooner()
     {
         Start();
