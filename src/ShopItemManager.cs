@@ -132,9 +132,8 @@ public class ShopItemManager : MonoBehaviour {
             buildButton.interactable = false;
         }
 
-        // item is dereferenced here, so passing null throws even though the branches above allow
-        // it.
-        itemPreview.SetPreview(item.Info);
+        // A null item clears the preview.
+        itemPreview.SetPreview(item != null ? item.Info : null);
     }
     
     public void BuyCurrentSelectedItem() {

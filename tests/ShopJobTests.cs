@@ -41,6 +41,10 @@ public class ShopJobTests
         Assert.Equal(1054, Shop.PlayerItems.Single().id);
         Assert.False(Get<Button>("FreeItemButton").interactable);
         Assert.Equal("500", TextOf("Shop/Gold"));
+
+        Shop.SelectItem(null);
+        Assert.Equal(string.Empty, TextOf("Preview/Name"));
+        Assert.False(Get<Button>("BuyButton").interactable);
     }
 
     [Fact]
