@@ -8,9 +8,9 @@ public class RiotPointView : MonoBehaviour
 {
     private Text text;
 
-    private int currentViewValue;
+    private float currentViewValue;
     private int targetValue;
-    private int step = 100000;
+    private float step = 100000;
 
     private void Awake()
     {
@@ -34,8 +34,8 @@ public class RiotPointView : MonoBehaviour
             step = Mathf.Abs(currentViewValue - targetValue);
         }
 
-        // Rounding every frame can make a small step stall when step*deltaTime is under 0.5.
-        currentViewValue = Mathf.RoundToInt(Mathf.MoveTowards(currentViewValue, targetValue, step * Time.deltaTime));
-        text.text = currentViewValue.ToString();
+        // The shown value is kept unrounded, so a small step still adds up frame by frame.
+        currentViewValue = Mathf.MoveTowards(currentViewValue, targetValue, step * Time.deltaTime);
+        text.text = Mathf.RoundToInt(currentViewValue).ToString();
     }
 }

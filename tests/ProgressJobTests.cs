@@ -26,6 +26,9 @@ public class ProgressJobTests
         Assert.InRange(shown, 501, 3499);
         Do("wait 1.1");
         Assert.Equal("500", TextOf("CharacterInfoPanel/RP"));
+        Data.rp += 10;
+        Do("wait 1.1");
+        Assert.Equal("510", TextOf("CharacterInfoPanel/RP"));
     }
 
     [Fact]

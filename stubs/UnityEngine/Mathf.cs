@@ -35,6 +35,11 @@ namespace UnityEngine
             return Math.Abs(value);
         }
 
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
+
         public static float Sqrt(float f)
         {
             return (float)Math.Sqrt(f);
