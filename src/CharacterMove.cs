@@ -126,8 +126,9 @@ public class CharacterMove : MonoBehaviour
 
     public Vector3 GetTrackVelocity()
     {
-        // Average velocity across the stored window; zero with fewer than two samples.
-        if (trackDataList.Count >= 2)
+        // Average velocity across the stored window; zero with fewer than two samples or when no
+        // time passed between them.
+        if (trackDataList.Count >= 2 && trackDataList.Last().time > trackDataList.First().time)
         {
             return (trackDataList.Last().position - trackDataList.First().position)
                 / (trackDataList.Last().time - trackDataList.First().time);
