@@ -67,7 +67,7 @@ public class PlayerModel
             string json = File.ReadAllText(saveFile);
             m_Instance.Data = JsonUtility.FromJson<PlayerData>(json);
             // Unreadable or empty JSON falls back to the backup; a good read refreshes the backup
-            // so it always holds the last valid load.
+            // when it can be written, so it holds the last valid load.
             if (m_Instance.Data == null)
             {
                 LoadFromBackup();
